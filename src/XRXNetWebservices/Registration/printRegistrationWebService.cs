@@ -5,6 +5,7 @@ namespace XRXNetWebservices.Registration {
     using System.Web.Services.Protocols;
     using System;
     using System.Xml.Serialization;
+    using VoidResponse = XRXNetWebservices.Template.VoidResponse;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -84,5 +85,25 @@ namespace XRXNetWebservices.Registration {
                 return ((ListRegistrationsResponseElement[])(this.results[0]));
             }
         }
+    }
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.832")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class ChecksumResponse {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.832")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class GetRegistrationResponse {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.832")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class ListRegistrationsResponseElement {
     }
 }
