@@ -88,11 +88,10 @@ public partial class fAddressBook : System.Web.UI.Page
                     string recipientFax = grdAddressBook.Rows[i].Cells[2].Text.Trim();
                     string recipientCompany = grdAddressBook.Rows[i].Cells[3].Text.Trim();
                     CheckBox chkraw = grdAddressBook.Rows[i].Cells[0].FindControl("chkRaw") as CheckBox;
-                    // The constructor's order is name, company, fax, but this call passes name,
-                    // fax, company.
+                    // The constructor's order is name, company, fax.
                     this.recipients.Add(new FXRecipient(RemoveNBSP.Remove(recipientname),
-                            RemoveNBSP.Remove(recipientFax),
                             recipientCompany,
+                            RemoveNBSP.Remove(recipientFax),
                             "", 
                             "",
                             chkraw.Checked));
@@ -126,6 +125,9 @@ public partial class fAddressBook : System.Web.UI.Page
     {
         if (e.NewPageIndex >= 0)
             grdAddressBook.PageIndex = e.NewPageIndex;
+        // Mono's GridView raises PageIndexChanged only for a grid bound through DataSourceID, so the
+        // rebind is started from here.
+        GridView1_PageIndexChanged(sender, e);
     }
 
     /// <summary>
