@@ -19,6 +19,10 @@ psql -X -q -d welsarix -v ON_ERROR_STOP=1 -f stubs/welsarix.sql 2>&1 | grep -v N
 nohup python3 stubs/tds_server.py 1433 welsarix > run/tds.log 2>&1 &
 echo $! > run/tds.pid
 
+# The Exchange server's mailbox contacts.
+nohup python3 stubs/exchange_server.py 8092 > run/exchange.log 2>&1 &
+echo $! > run/exchange.pid
+
 # The site, hosted by Mono (paths are joined with '\' and pages reached by lower-case names).
 export MONO_IOMAP=all
 nohup fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:"$FCGI_PORT" \

@@ -243,7 +243,7 @@ namespace EvviFen
                 faList = doc.GetElementsByTagName("d:facsimiletelephonenumber");
                 companyList = doc.GetElementsByTagName("d:o");
 
-                retList = GetContactXML(lnList, fnList, faList, companyList);
+                retList = GetContactXML(fnList, lnList, faList, companyList);
                 log.Info("LoadExContacts NFA complete.");
 
                 respStrm.Close();
