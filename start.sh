@@ -6,7 +6,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 PORT=${PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-9000}
-mkdir -p run/ftp run/outbox
+mkdir -p run/outbox
 ./stop.sh >/dev/null 2>&1 || true
 
 # The WelsaRix database: PostgreSQL (Debian's cluster) loaded with stubs/welsarix.sql, and the
@@ -22,6 +22,10 @@ echo $! > run/tds.pid
 # The Exchange server's mailbox contacts.
 nohup python3 stubs/exchange_server.py 8092 > run/exchange.log 2>&1 &
 echo $! > run/exchange.pid
+
+# The WelsaRix dispatcher, recording each message it is sent in run/outbox.
+nohup python3 stubs/dispatcher_server.py 8091 run/outbox > run/dispatcher.log 2>&1 &
+echo $! > run/dispatcher.pid
 
 # The site, hosted by Mono (paths are joined with '\' and pages reached by lower-case names).
 export MONO_IOMAP=all
