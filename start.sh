@@ -27,6 +27,9 @@ echo $! > run/exchange.pid
 nohup python3 stubs/dispatcher_server.py 8091 run/outbox > run/dispatcher.log 2>&1 &
 echo $! > run/dispatcher.pid
 
+# The device's SNMP agent with its job tables.
+snmpd -C -c stubs/snmpd.conf -Lf run/snmpd.log -p "$PWD/run/snmpd.pid"
+
 # The site, hosted by Mono (paths are joined with '\' and pages reached by lower-case names).
 export MONO_IOMAP=all
 nohup fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:"$FCGI_PORT" \

@@ -61,7 +61,7 @@ namespace Lextm.SharpSnmpLib
                 string output = p.StandardOutput.ReadToEnd();
                 string error = p.StandardError.ReadToEnd();
                 p.WaitForExit();
-                if (p.ExitCode != 0 || error.Trim().Length > 0)
+                if (p.ExitCode != 0)
                     throw new Exception("SNMP walk of " + table + " at " + endpoint + " failed: " + error.Trim());
                 int count = 0;
                 foreach (string line in output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
