@@ -114,8 +114,10 @@ namespace EvviFen
                 reqStrm.Write(credBuffer, 0, credBuffer.Length);
                 reqStrm.Close();
 
-                // Only the cookies from this response are needed; its body is not read.
+                // Only the cookies from this response are needed; its body is not read, and the
+                // response is closed so that its connection is free for the next login.
                 webResp = (HttpWebResponse)webReq.GetResponse();
+                webResp.Close();
 
                 webReq = (HttpWebRequest)WebRequest.Create(new Uri(requestUri));
                 webReq.CookieContainer = cookieContainer;
