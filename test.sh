@@ -8,7 +8,7 @@ if ! dpkg -s $PACKAGES >/dev/null 2>&1; then
     apt-get update -qq
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $PACKAGES >/dev/null
 fi
-dotnet build FaxWeb.csproj
+dotnet build tests/FaxWeb.Tests.csproj
 ./start.sh
 trap ./stop.sh EXIT
-MONO_IOMAP=all dotnet test tests/FaxWeb.Tests.csproj
+MONO_IOMAP=all dotnet test --no-build tests/FaxWeb.Tests.csproj
