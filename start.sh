@@ -12,10 +12,10 @@ mkdir -p run/outbox
 # The WelsaRix database: PostgreSQL (Debian's cluster) loaded with stubs/welsarix.sql, and the
 # TDS stand-in in front of it.
 cluster=$(pg_lsclusters -h | awk 'NR==1 {print $1, $2}')
-pg_ctlcluster $cluster start 2>/dev/null || true
+pg_ctlcluster $cluster start >/dev/null 2>&1 || true
 runuser -u postgres -- psql -X -q -c "DO 'BEGIN CREATE ROLE root SUPERUSER LOGIN; EXCEPTION WHEN duplicate_object THEN NULL; END'"
 psql -X -q -d postgres -tc "SELECT 1 FROM pg_database WHERE datname = 'welsarix'" | grep -q 1 || createdb welsarix
-psql -X -q -d welsarix -v ON_ERROR_STOP=1 -f stubs/welsarix.sql 2>&1 | grep -v NOTICE || true
+PGOPTIONS="-c client_min_messages=warning" psql -X -q -d welsarix -v ON_ERROR_STOP=1 -f stubs/welsarix.sql
 nohup python3 stubs/tds_server.py 1433 welsarix > run/tds.log 2>&1 &
 echo $! > run/tds.pid
 

@@ -146,10 +146,10 @@ def run(sql, parameters):
 
     text = re.sub(r"('(?:[^']|'')*')|@(\w+)", bind, sql)
     env = dict(os.environ, PGOPTIONS="-c search_path=dbo,public -c client_min_messages=warning")
-    done_run = subprocess.run(command, input=text, capture_output=True, text=True, env=env)
-    if done_run.returncode != 0:
-        raise RuntimeError(re.sub(r"^psql:[^:]*:\d+: ", "", done_run.stderr.strip()))
-    table = list(csv.reader(io.StringIO(done_run.stdout)))
+    finished = subprocess.run(command, input=text, capture_output=True, text=True, env=env)
+    if finished.returncode != 0:
+        raise RuntimeError(re.sub(r"^psql:[^:]*:\d+: ", "", finished.stderr.strip()))
+    table = list(csv.reader(io.StringIO(finished.stdout)))
     if not table:
         return None, []
     rows = [[None if v == NULL_MARK else v for v in row] for row in table[1:]]
