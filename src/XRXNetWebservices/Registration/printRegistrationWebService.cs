@@ -86,6 +86,7 @@ namespace XRXNetWebservices.Registration {
             }
         }
     }
+
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.832")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
