@@ -20,6 +20,14 @@ public class JobStatusTests
     }
 
     [Fact]
+    public void JobThatNeverCompletesFailsOnceTheTriesAreUsedUp()
+    {
+        var check = System.Threading.Tasks.Task.Run(() => device.checkJobSuccess("127.0.0.1", "1004"));
+        Assert.True(check.Wait(System.TimeSpan.FromSeconds(120)));
+        Assert.False(check.Result);
+    }
+
+    [Fact]
     public void UnknownJobHasNoStateAndWrongCommunityIsAnError()
     {
         Assert.Equal("", device.getJobCurrentState("127.0.0.1", "9999"));

@@ -30,7 +30,7 @@ namespace EvviFen
         private const int ERR7 = 64;    //Completed With Errors 64
         private const int ERR8 = 128;   //Job Canceled By User 128
         private const int ERR9 = 256;   //Job Canceled By Operator 256
-        private const int ERR10 = 288;  // Aborted By System 288
+        private const int ERR10 = 512;  // Aborted By System 512
 
         private static readonly ILog log = LogManager.GetLogger(typeof(JobStatus));
 
@@ -131,7 +131,6 @@ namespace EvviFen
                 ret += "Job Canceled By Operator:";
                 errCnt++;
             }
-            // 288 is 256|32, so this test passes whenever either of those bits is set.
             chk = (code & ERR10);
             if (chk > 0)
             {
@@ -143,9 +142,8 @@ namespace EvviFen
         }
         /// <summary>
         /// Polls until the device reports state "17", then judges the outcome from the state-reason
-        /// table. States 3, 6, 7, 13 and 14 do not count toward SCAN_CHECK_MAX, so only other
-        /// states (including "" for a job not yet listed) use up the 120 tries of 500 ms each,
-        /// about 60 s plus walk time.
+        /// table. Every state, including "" for a job not yet listed, uses up one of the 120 tries
+        /// of 500 ms each, so a job that never reaches 17 fails after about 60 s plus walk time.
         /// </summary>
         public bool checkJobSuccess(String ipAddress, string jobId)
         {
@@ -165,6 +163,7 @@ namespace EvviFen
                     case "7":
                     case "13":
                     case "14":
+                        loopCnt++;
                         break;
 
                     default:
