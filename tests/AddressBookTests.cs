@@ -63,6 +63,14 @@ public class AddressBookTests
             contacts.Select(c => c.RecipientName + "|" + c.RecipientCompany + "|" + c.RecipientFax));
     }
 
+    [Fact]
+    public void ExchangeFormsLoginSendsAPasswordWithFormCharacters()
+    {
+        List<FXRecipient> contacts = new Exchange().LoadExContacts("asmith", "Other&2+", true, "http://127.0.0.1:8092/exchange/", "EVVIFEN");
+
+        Assert.Equal("Sam Stone", Assert.Single(contacts).RecipientName);
+    }
+
     [Theory]
     [InlineData(true)]
     [InlineData(false)]

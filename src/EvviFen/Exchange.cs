@@ -106,7 +106,7 @@ namespace EvviFen
                 webReq.KeepAlive = false;
                 webReq.ContentType = "application/x-www-form-urlencoded";
                 credBuffer = Encoding.UTF8.GetBytes(string.Format("destination={0}&username={1}\\{2}&password={3}",
-                    url2, UserDomain, UserName, UserPass));
+                    HttpUtility.UrlEncode(url2), HttpUtility.UrlEncode(UserDomain), HttpUtility.UrlEncode(UserName), HttpUtility.UrlEncode(UserPass)));
                 // ContentLength is the byte count of the encoded body and must be set before the
                 // request stream is opened.
                 webReq.ContentLength = credBuffer.Length;
@@ -167,7 +167,7 @@ namespace EvviFen
             }
             finally
             {
-                // Cleanup runs only after success; after a failure nothing is closed here.
+                // After a failure only the response, and with it its stream, is closed here.
                 if (!failed)
                 {
                     respStrm.Close();
@@ -175,6 +175,8 @@ namespace EvviFen
                     reqStrm.Close();
                     webReq.Abort();
                 }
+                else if (webResp != null)
+                    webResp.Close();
             }
             return retList;
           
@@ -268,6 +270,8 @@ namespace EvviFen
                     webResp.Close();
                     respStrm.Close();
                 }
+                else if (webResp != null)
+                    webResp.Close();
             }
             return retList;
         }
