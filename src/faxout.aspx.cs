@@ -21,10 +21,11 @@ public partial class faxout : System.Web.UI.Page
         {
             try
             {
-                // Throws if "ftpDir" or "docname" is missing; the error is logged by the outer
-                // catch and the label stays unchanged.
+                // Throws if "ftpDir" or "docname" is missing; the outer catch logs the error and
+                // shows the failure message.
                 attachment = Session["ftpDir"].ToString() + "\\" + Session["docname"].ToString() + ".pdf";
-                List<AttachDoc> attachDocs = Session["attachDocs"] as List<AttachDoc>;
+                // A copy, so the scan added below is not kept in the session list for a reload.
+                List<AttachDoc> attachDocs = new List<AttachDoc>(Session["attachDocs"] as List<AttachDoc>);
 
                 log.Debug("att location: " + attachment);
                 // If the file never appears, nothing is sent. msgID stays empty and the failure
@@ -38,8 +39,7 @@ public partial class faxout : System.Web.UI.Page
                     doc.CoverPageName = "scanDoc";
                     doc.CoverPagePath = attachment;
                     doc.IsMergeDoc = false;
-                    // Throws if Session["attachDocs"] is null. A reload adds the scan again to the
-                    // same session list.
+                    // Only the copy gets the scan, so a reload sends it once, not twice.
                     attachDocs.Add(doc);
                     try
                     {                    
@@ -62,6 +62,7 @@ public partial class faxout : System.Web.UI.Page
             catch (Exception ex)
             {
                 log.Error("Faxoout Error: " + ex.Message);
+                lblInfo.Text = "Problem sending fax to WelsaRix!";
             }
         }
     } 
@@ -271,12 +272,12 @@ public partial class faxout : System.Web.UI.Page
 
         EvviFen.FXDISP.wfDispatcherClient api = new EvviFen.FXDISP.wfDispatcherClient();
         api.Open();
-        // Priority comes before schedule here, the reverse of the wfApi order above. The client is
-        // never closed.
+        // Priority comes before schedule here, the reverse of the wfApi order above.
         sendResult = api.Send(Session["UID"].ToString()
             , user.SenderName, user.SenderCompany, faxMsg.MessageSubject
             , faxMsg.MessageNote, faxMsg.BillingCode, faxMsg.Priority, faxMsg.MessageSchedule , faxMsg.IsOnHold, faxMsg.NotifyOnSucess, faxMsg.NotifyOnFail ,
                                 emailPreview ,cp, docs.ToArray(), recipientList.ToArray(), trakingInfo.ToArray());
+        api.Close();
 
         return sendResult;
     }

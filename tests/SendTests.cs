@@ -32,6 +32,9 @@ public class SendTests
         Assert.True((int)scan["ReadBytes"] > 0);
         Assert.Equal("Tracking Key|TRK-42", string.Join("|", Item(sent["tracking"], 0).Values));
 
+        var resent = Browser.Outbox(System.Text.RegularExpressions.Regex.Match(b.Get("faxout.aspx").Text, "Message ID: (\\d+)").Groups[1].Value);
+        Assert.Single((ArrayList)resent["documents"]);
+
         b.Post("btnStartAgain");
         Assert.DoesNotContain("id=\"btnRecipients\"", b.Html);
         Assert.Equal("Ann Lee", b.Value("txtSenderName"));
@@ -45,6 +48,7 @@ public class SendTests
 
         Assert.Equal("", b.ContinueScanAndSend(false, "txtSubject", "Never scanned", "txtRecipientFax", "+1 555 0600"));
         Assert.Contains("Problem sending fax to WelsaRix!", b.Text);
+        Assert.Contains("Problem sending fax to WelsaRix!", new Browser().Get("faxout.aspx").Text);
         Assert.DoesNotContain(Directory.GetFiles(Path.Combine(Browser.Root, "run/outbox")), f => File.ReadAllText(f).Contains("Never scanned"));
     }
 
