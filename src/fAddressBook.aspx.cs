@@ -82,16 +82,16 @@ public partial class fAddressBook : System.Web.UI.Page
                 CheckBox myCheckBox = grdAddressBook.Rows[i].Cells[0].FindControl("chkSel") as CheckBox;
                 if (myCheckBox.Checked == true)
                 {
-                    // Cell text of an empty bound field comes back as "&nbsp;", which is why name
-                    // and fax go through RemoveNBSP.
+                    // Cell text is HTML-encoded, and an empty bound field comes back as "&nbsp;",
+                    // which is why each field goes through RemoveNBSP and then HtmlDecode.
                     string recipientname = grdAddressBook.Rows[i].Cells[1].Text.Trim();
                     string recipientFax = grdAddressBook.Rows[i].Cells[2].Text.Trim();
                     string recipientCompany = grdAddressBook.Rows[i].Cells[3].Text.Trim();
                     CheckBox chkraw = grdAddressBook.Rows[i].Cells[0].FindControl("chkRaw") as CheckBox;
                     // The constructor's order is name, company, fax.
-                    this.recipients.Add(new FXRecipient(RemoveNBSP.Remove(recipientname),
-                            recipientCompany,
-                            RemoveNBSP.Remove(recipientFax),
+                    this.recipients.Add(new FXRecipient(Server.HtmlDecode(RemoveNBSP.Remove(recipientname)),
+                            Server.HtmlDecode(RemoveNBSP.Remove(recipientCompany)),
+                            Server.HtmlDecode(RemoveNBSP.Remove(recipientFax)),
                             "", 
                             "",
                             chkraw.Checked));

@@ -32,8 +32,8 @@ public class AddressBookTests
     public void TickedRowsAreSavedWithTheirFieldsAndRawFlag()
     {
         var b = new Browser().Get("fMainPage.aspx").Post("btnWelsaRixAB");
-        b.Post("btnSave", b.TickBoxOfRow("Alice Adams"), "on", b.TickBoxOfRow("Bob Brown"), "on");
-        Assert.Contains("Recipients (2)", b.Text);
+        b.Post("btnSave", b.TickBoxOfRow("Alice Adams"), "on", b.TickBoxOfRow("Bob Brown"), "on", b.TickBoxOfRow("Carol Clark"), "on");
+        Assert.Contains("Recipients (3)", b.Text);
 
         Assert.Contains("Alice Adams Acme +1 555 0101 Bob Brown Brown Ltd 5550102", b.Post("btnRecipients").Text);
 
@@ -41,6 +41,7 @@ public class AddressBookTests
         var types = ((ArrayList)sent["recipients"]).Cast<Dictionary<string, object>>().ToDictionary(r => (string)r["Name"], r => r["AddressType"]);
         Assert.Equal("2", types["Alice Adams"]);
         Assert.Equal("9", types["Bob Brown"]);
+        Assert.Equal("Clark & Co", ((ArrayList)sent["recipients"]).Cast<Dictionary<string, object>>().Single(r => (string)r["Name"] == "Carol Clark")["CompanyName"]);
     }
 
     [Fact]
