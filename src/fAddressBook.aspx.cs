@@ -98,12 +98,16 @@ public partial class fAddressBook : System.Web.UI.Page
                 }
             }
             Session["recipients"] = recipients;
-            // Server.Transfer ends the request by throwing ThreadAbortException, which this catch
-            // also receives and logs.
+            // Server.Transfer ends the request by throwing ThreadAbortException, which is passed on
+            // without being logged as an error.
             if (Session["NL"] != null)
                 Server.Transfer("nl/default.aspx");
             else
                 Server.Transfer("fmainpage.aspx");
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception err)
         {
