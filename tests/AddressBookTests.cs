@@ -38,10 +38,10 @@ public class AddressBookTests
         Assert.Contains("Alice Adams Acme +1 555 0101 Bob Brown Brown Ltd 5550102", b.Post("btnRecipients").Text);
 
         var sent = Browser.Outbox(b.Post("btnBack").ContinueScanAndSend(true));
-        var types = ((ArrayList)sent["recipients"]).Cast<Dictionary<string, object>>().ToDictionary(r => (string)r["Name"], r => r["AddressType"]);
-        Assert.Equal("2", types["Alice Adams"]);
-        Assert.Equal("9", types["Bob Brown"]);
-        Assert.Equal("Clark & Co", ((ArrayList)sent["recipients"]).Cast<Dictionary<string, object>>().Single(r => (string)r["Name"] == "Carol Clark")["CompanyName"]);
+        var byName = ((ArrayList)sent["recipients"]).Cast<Dictionary<string, object>>().ToDictionary(r => (string)r["Name"]);
+        Assert.Equal("2", byName["Alice Adams"]["AddressType"]);
+        Assert.Equal("9", byName["Bob Brown"]["AddressType"]);
+        Assert.Equal("Clark & Co", byName["Carol Clark"]["CompanyName"]);
     }
 
     [Fact]
