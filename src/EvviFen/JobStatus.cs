@@ -21,16 +21,16 @@ namespace EvviFen
         /* 1.3.6.1.4.1.253.8.59.6.1.1.10.1.1.88 */
         private ObjectIdentifier jobStateReasonOID = new ObjectIdentifier(new uint[] { 1, 3 , 6 , 1 , 4 , 1 , 253 , 8 , 59 , 6 , 1 , 1 , 10});
 
-        private const int ERR1 = 1;     //Job Incoming 1
-        private const int ERR2 = 2;     //Job Hold Set 2 
-        private const int ERR3 = 4;     //Job Process  4
-        private const int ERR4 = 8;     //Required Resources Not Ready 8
-        private const int ERR5 = 16;    //Successful 16
-        private const int ERR6 = 32;    //Completed With Warnings 32
-        private const int ERR7 = 64;    //Completed With Errors 64
-        private const int ERR8 = 128;   //Job Canceled By User 128
-        private const int ERR9 = 256;   //Job Canceled By Operator 256
-        private const int ERR10 = 512;  // Aborted By System 512
+        private const int JOB_INCOMING = 1;
+        private const int JOB_HOLD_SET = 2;
+        private const int JOB_PROCESS_AFTER_SPECIFIED = 4;
+        private const int REQUIRED_RESOURCES_NOT_READY = 8;
+        private const int SUCCESSFUL = 16;
+        private const int COMPLETED_WITH_WARNINGS = 32;
+        private const int COMPLETED_WITH_ERRORS = 64;
+        private const int JOB_CANCELED_BY_USER = 128;
+        private const int JOB_CANCELED_BY_OPERATOR = 256;
+        private const int ABORTED_BY_SYSTEM = 512;
 
         private static readonly ILog log = LogManager.GetLogger(typeof(JobStatus));
 
@@ -76,62 +76,62 @@ namespace EvviFen
             string ret = "";
             // A non-numeric value throws FormatException here.
             int code = Convert.ToInt32(errCode);
-            int chk = (code & ERR1);
+            int chk = (code & JOB_INCOMING);
             int errCnt = 0;
             if (chk > 0)
             {
                 ret += "Job Incoming:";
                 errCnt ++;
             }
-            chk = (code & ERR2);
+            chk = (code & JOB_HOLD_SET);
             if (chk > 0)
             {
               ret += "Job Hold Set:";
               errCnt ++;
             }
-            chk = (code & ERR3);
+            chk = (code & JOB_PROCESS_AFTER_SPECIFIED);
             if (chk > 0)
             {
                 ret += "Job Process After Specified:";
                 errCnt ++;
             }
 
-            chk = (code & ERR4);
+            chk = (code & REQUIRED_RESOURCES_NOT_READY);
             if (chk > 0)
             {
                 ret += "Required Resources Not Ready:";
                 errCnt++;
             }
-            chk = (code & ERR5);
+            chk = (code & SUCCESSFUL);
             if (chk > 0)
             {
                 ret += "Successful";
                 errCnt ++;
             }
-            chk = (code & ERR6);
+            chk = (code & COMPLETED_WITH_WARNINGS);
             if (chk > 0)
             {
                 ret += "Completed With Warnings:";
                 errCnt ++;
             }
-            chk = (code & ERR7);
+            chk = (code & COMPLETED_WITH_ERRORS);
             if (chk > 0)
             {
                 ret += "Completed With Errors:";
                 errCnt++;
             }
-            chk = (code & ERR8);
+            chk = (code & JOB_CANCELED_BY_USER);
             if (chk > 0)
             {
                 ret += "Job Canceled By User";
             }
-            chk = (code & ERR9);
+            chk = (code & JOB_CANCELED_BY_OPERATOR);
             if (chk > 0)
             {
                 ret += "Job Canceled By Operator:";
                 errCnt++;
             }
-            chk = (code & ERR10);
+            chk = (code & ABORTED_BY_SYSTEM);
             if (chk > 0)
             {
                 ret += "Aborted By System:";
@@ -198,13 +198,13 @@ namespace EvviFen
         public string getJobCurrentState(string ipAddress, string jobId)
         {
             string retValue = "";
-            string jobIdCovert = convertID(jobId);
+            string jobIdConverted = convertID(jobId);
 			List<Variable> jobList = new List<Variable>();
             
             readJobInfo(jobList, ipAddress, jobStateOID, community);
             foreach(Variable var in jobList)
             {
-                if (var.Id.ToString().EndsWith(jobIdCovert))
+                if (var.Id.ToString().EndsWith(jobIdConverted))
                 {
                     log.Debug("isJobCompleted() : oid" + var.Id.ToString());
                     log.Debug("isJobCompleted() : value" + var.Data.ToString());
@@ -219,13 +219,13 @@ namespace EvviFen
         public bool isJobSuccessful(string ipAddress, string jobId)
         {
             bool bRet = false;
-            string jobIdCovert = convertID(jobId);
+            string jobIdConverted = convertID(jobId);
             List<Variable> jobList = new List<Variable>();
             readJobInfo(jobList, ipAddress, jobStateReasonOID, community);
 
             foreach (Variable var in jobList)
             {
-                if (var.Id.ToString().EndsWith(jobIdCovert))
+                if (var.Id.ToString().EndsWith(jobIdConverted))
                 {
                     log.Debug("isJobSuccessful() oid : " + var.Id.ToString());
                     log.Debug("isJobSuccessful() value : " + var.Data.ToString());
