@@ -40,17 +40,17 @@ namespace EvviFen
         /// <returns>list of contacts</returns>
         public List<FXRecipient> LoadExContacts(string user, string pass, bool fbaEnabled, string url, string domain)
         {
-            List<FXRecipient> listOfRecCount=new List<FXRecipient>();
+            List<FXRecipient> contacts=new List<FXRecipient>();
 
             if (fbaEnabled)
             {
-                listOfRecCount = this.LoadContactsFBA(user, pass, domain, url);
+                contacts = this.LoadContactsFBA(user, pass, domain, url);
             }
             else
             {
-                listOfRecCount = this.LoadContactsNFBA(user, pass, domain, url);
+                contacts = this.LoadContactsNFBA(user, pass, domain, url);
             }
-            return listOfRecCount;
+            return contacts;
         }
         #endregion
 
@@ -67,11 +67,7 @@ namespace EvviFen
             // end with '/'.
             string requestUri = url + user + "/";
 
-            string url2 = url;
-            string RequestURIAuth = url2.Substring(0, url2.IndexOf("/", 8)) + "/exchweb/bin/auth/owaauth.dll";
-            string UserName = user;
-            string UserPass = pass;
-            string UserDomain = domain;
+            string RequestURIAuth = url.Substring(0, url.IndexOf("/", 8)) + "/exchweb/bin/auth/owaauth.dll";
             string ndataString = "";
             byte[] ndata = null;
 
@@ -106,7 +102,7 @@ namespace EvviFen
                 webReq.KeepAlive = false;
                 webReq.ContentType = "application/x-www-form-urlencoded";
                 credBuffer = Encoding.UTF8.GetBytes(string.Format("destination={0}&username={1}\\{2}&password={3}",
-                    HttpUtility.UrlEncode(url2), HttpUtility.UrlEncode(UserDomain), HttpUtility.UrlEncode(UserName), HttpUtility.UrlEncode(UserPass)));
+                    HttpUtility.UrlEncode(url), HttpUtility.UrlEncode(domain), HttpUtility.UrlEncode(user), HttpUtility.UrlEncode(pass)));
                 // ContentLength is the byte count of the encoded body and must be set before the
                 // request stream is opened.
                 webReq.ContentLength = credBuffer.Length;
@@ -193,9 +189,6 @@ namespace EvviFen
             CredentialCache cc;
             string uri = url + user + "/";
 
-            string psUsr = user;
-            string psPwd = pass;
-            string psDom = domain;
             string ndataString = "";
             byte[] ndata = null;
 
@@ -220,8 +213,8 @@ namespace EvviFen
                 cc = new CredentialCache();
                 // The same credentials are registered for both schemes so the request can answer
                 // whichever scheme the server challenges with.
-                cc.Add(new Uri(uri), "Negotiate", new NetworkCredential(psUsr, psPwd, psDom));
-                cc.Add(new Uri(uri), "Basic", new NetworkCredential(psUsr, psPwd, psDom));
+                cc.Add(new Uri(uri), "Negotiate", new NetworkCredential(user, pass, domain));
+                cc.Add(new Uri(uri), "Basic", new NetworkCredential(user, pass, domain));
 
                 webReq = (HttpWebRequest)WebRequest.Create(uri);
                 webReq.Credentials = cc;
