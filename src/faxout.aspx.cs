@@ -74,23 +74,23 @@ public partial class faxout : System.Web.UI.Page
     private bool FindFile(string attachment)
     {
         int cnt = 3;
-        bool fileptres = false;
+        bool filePresent = false;
         int i = 0;
 
         while (i < cnt)
         {
             if (System.IO.File.Exists(attachment))
             {
-                fileptres = true;
+                filePresent = true;
                 i = cnt;
             }
 
-            if (!fileptres)
+            if (!filePresent)
                 System.Threading.Thread.Sleep(3000);
             i++;
         }
-        log.Debug("att found: " + fileptres.ToString());
-        return fileptres;
+        log.Debug("att found: " + filePresent.ToString());
+        return filePresent;
     }
   
     /// <summary>
@@ -104,7 +104,7 @@ public partial class faxout : System.Web.UI.Page
         log.Debug(b.GetLength(0).ToString());
 
         EvviFen.FXAPI.wfApi wfapi = new EvviFen.FXAPI.wfApi();
-        var tmpval = wfapi.SendMessage(Convert.ToInt64(Session["UID"].ToString()),
+        msgId = wfapi.SendMessage(Convert.ToInt64(Session["UID"].ToString()),
                     "",
                     "",
                     "Fax",
@@ -129,7 +129,6 @@ public partial class faxout : System.Web.UI.Page
                 );
 
 
-        msgId = tmpval;
         return msgId;
     }
 
@@ -206,7 +205,7 @@ public partial class faxout : System.Web.UI.Page
 
         List<EvviFen.FXDISP.OBDocument> docs = new List<EvviFen.FXDISP.OBDocument>();
         List<EvviFen.FXDISP.OBRecipient> recipientList = new List<EvviFen.FXDISP.OBRecipient>();
-        List<EvviFen.FXDISP.TrackRec> trakingInfo = new List<EvviFen.FXDISP.TrackRec>();
+        List<EvviFen.FXDISP.TrackRec> trackingInfo = new List<EvviFen.FXDISP.TrackRec>();
 
         EvviFen.FXDISP.TrackRec track = new EvviFen.FXDISP.TrackRec();
 
@@ -266,7 +265,7 @@ public partial class faxout : System.Web.UI.Page
 
         track.DisplayLabel = "Tracking Key";
         track.TrackValue = faxMsg.MessageTracking;
-        trakingInfo.Add(track);
+        trackingInfo.Add(track);
 
         log.Debug("sending to dispatcher...");
 
@@ -276,7 +275,7 @@ public partial class faxout : System.Web.UI.Page
         sendResult = api.Send(Session["UID"].ToString()
             , user.SenderName, user.SenderCompany, faxMsg.MessageSubject
             , faxMsg.MessageNote, faxMsg.BillingCode, faxMsg.Priority, faxMsg.MessageSchedule , faxMsg.IsOnHold, faxMsg.NotifyOnSucess, faxMsg.NotifyOnFail ,
-                                emailPreview ,cp, docs.ToArray(), recipientList.ToArray(), trakingInfo.ToArray());
+                                emailPreview ,cp, docs.ToArray(), recipientList.ToArray(), trackingInfo.ToArray());
         api.Close();
 
         return sendResult;
