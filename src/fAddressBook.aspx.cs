@@ -25,7 +25,7 @@ public partial class fAddressBook : System.Web.UI.Page
         {
             // Throws if the "type" query value is missing. Only "EX" (any case) selects the
             // mail-server contacts; any other value loads the database list.
-            if (Request["type"].ToString().ToUpper() == "EX")
+            if (Request["type"].ToUpper() == "EX")
             {
                 log.Debug("loading Outlook ab...");
                 this.LoadExchangeAB();

@@ -17,8 +17,7 @@ namespace EvviFen
         /// </summary>
         public string SendFax(FXObject obj, ArrayList recipients)
         {
-            string returnval = string.Empty;
-            return returnval;
+            return string.Empty;
         }
 
         /// <summary>

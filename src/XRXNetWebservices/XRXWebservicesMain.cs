@@ -40,8 +40,7 @@ namespace XRXNetWebservices
                 {
                     // A server certificate is accepted only when no chain, name or availability
                     // error was reported.
-                    bool isValid = sslError == SslPolicyErrors.None;
-                    return isValid;
+                    return sslError == SslPolicyErrors.None;
                 }
             );
             initDone = true;
